@@ -1,13 +1,8 @@
 using Assets.scripts.ievent;
 using UnityEngine;
-using Assets.scripts.ext;
 using Assets.scripts.views;
 using Assets.scripts.model;
 using strange.extensions.command.impl;
-using Assets.scripts.MyEvent;
-using Assets.scripts.Data;
-using Assets.scripts.DataProxy;
-using Assets.scripts.DAT;
 
 
 namespace Assets.scripts.command

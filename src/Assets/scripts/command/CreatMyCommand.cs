@@ -1,12 +1,7 @@
 using UnityEngine;
-using Assets.scripts.ext;
 using Assets.scripts.model;
 using strange.extensions.command.impl;
-using Assets.scripts.MyEvent;
 using Assets.scripts.views;
-using Assets.scripts.Data;
-using Assets.scripts.DataProxy;
-using Assets.scripts.DAT;
 
 
 namespace Assets.scripts.command

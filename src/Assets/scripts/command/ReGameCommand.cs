@@ -1,15 +1,10 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Assets.scripts.command;
-using Assets.scripts.ext;
 using Assets.scripts.@global;
 using Assets.scripts.ievent;
 using Assets.scripts.model;
 using strange.extensions.command.impl;
-using Assets.scripts.MyEvent;
-using Assets.scripts.Data;
-using Assets.scripts.DataProxy;
-using Assets.scripts.DAT;
 
 namespace Assets.scripts.command
 {

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using Assets.scripts.command;
-using Assets.scripts.ext;
-using Assets.scripts.GameConfig;
 using Assets.scripts.model;
 using UnityEngine;
-using Assets.scripts.ext;
 using Assets.scripts.@global;
 using Assets.scripts.ievent;
 using strange.extensions.command.impl;
-using Assets.scripts.MyEvent;
-using Assets.scripts.Data;
-using Assets.scripts.DataProxy;
-using Assets.scripts.DAT;
 
 
 namespace Assets.scripts.command
@@ -41,7 +34,7 @@ namespace Assets.scripts.command
 		    // A relative path, resolved against the process working directory. A missing file or
 		    // malformed XML throws here.
 		    xmlDoc.Load("ly.cd");
-		    System.Xml.XmlNode gameKeysNode = xmlDoc.DocumentElement;
+		    System.Xml.XmlElement gameKeysNode = xmlDoc.DocumentElement;
 		    // Matches language elements at any depth under the root, in document order.
 		    System.Xml.XmlNodeList lanList = gameKeysNode.GetElementsByTagName("language");
 		    foreach (System.Xml.XmlNode lan in lanList)

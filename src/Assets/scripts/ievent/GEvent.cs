@@ -1,4 +1,3 @@
-using Assets.scripts.MyEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;
 

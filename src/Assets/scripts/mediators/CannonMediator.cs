@@ -1,4 +1,3 @@
-using Assets.scripts.models;
 using Assets.scripts.views;
 using System;
 using System.Collections.Generic;

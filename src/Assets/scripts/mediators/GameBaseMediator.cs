@@ -1,4 +1,3 @@
-using Assets.scripts.@event;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;

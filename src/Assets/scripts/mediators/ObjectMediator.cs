@@ -1,7 +1,6 @@
 using System;
 using Assets.scripts.model;
 using Assets.scripts.views;
-using UKnown.Utils;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using Assets.scripts.@global;

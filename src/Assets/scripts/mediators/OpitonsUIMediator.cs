@@ -1,5 +1,4 @@
 using Assets.scripts.views;
-using UKnown.Utils;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

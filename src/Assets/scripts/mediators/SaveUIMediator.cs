@@ -1,10 +1,8 @@
 using System;
 using Assets.scripts.model;
 using Assets.scripts.views;
-using UKnown.Utils;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
-using strange.extensions.timer.api;
 using UnityEngine;
 
 namespace Assets.scripts.mediators

@@ -1,6 +1,5 @@
 using Assets.scripts.model;
 using Assets.scripts.views;
-using UKnown.Utils;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

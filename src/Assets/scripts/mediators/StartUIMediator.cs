@@ -1,14 +1,9 @@
 using System;
-using round;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.injector.api;
-using Assets.scripts.events;
-using Assets.scripts.commands;
 using Assets.scripts.views;
-using Assets.scripts.enums;
 using strange.extensions.dispatcher.eventdispatcher.impl;
-using Assets.scripts.models;
 
 namespace Assets.scripts.mediators
 {

@@ -1,7 +1,5 @@
 using Assets.scripts.model;
 using Assets.scripts.@global;
-using Assets.scripts.signals;
-using Assets.scripts.tools;
 using Assets.scripts.views;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;

@@ -1,9 +1,6 @@
-using Assets.scripts.Data;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Assets.scripts.GameConfig;
-using Assets.scripts.DAT;
 using Random = UnityEngine.Random;
 
 namespace Assets.scripts.model

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Assets.scripts.Data;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Assets.scripts.DAT;
 
 namespace Assets.scripts.model
 {

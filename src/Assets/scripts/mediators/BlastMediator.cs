@@ -1,0 +1,9 @@
+using Assets.scripts.views;
+using UnityEngine;
+
+namespace Assets.scripts.mediators
+{
+    public class BlastMediator : GameBaseMediator
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using strange.extensions.mediation.impl;
+namespace Assets.scripts.views
+{
+    /// <summary>
+    /// The options screen; it only shows the controls.
+    /// </summary>
+    public class OpitonsUIView : View
+    {
+    }
+}
