@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using System.IO;
 using Assets.scripts;
 using Assets.scripts.mediators;
+using Assets.scripts.model;
+using Assets.scripts.views;
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityPlayer;
 using Xunit;
@@ -46,6 +49,56 @@ namespace Tests
             GameBaseMediator.stop = false;
             MainRoot.inGame = false;
             player.Boot();
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds, at most the given seconds.
+        /// </summary>
+        public void Until(Func<bool> condition, double seconds)
+        {
+            for (int i = 0; i < seconds * 60 && !condition(); i++) player.Frame();
+            Assert.True(condition());
+        }
+
+        /// <summary>
+        /// From the title, OK on the first slot: a new save, or the one that is there.
+        /// </summary>
+        public GameView NewGame()
+        {
+            Run("seconds 0.2", "tap Return", "tap Return", "tap Return");
+            Until(() => All<GameView>().Count == 1, 2);
+            Run("frames 1");
+            return One<GameView>();
+        }
+
+        /// <summary>
+        /// A save in slot 0, as an earlier run would have left it; restart to read it.
+        /// </summary>
+        public static void WriteSave(int money, int mapId, string items)
+        {
+            PlayerPrefs.SetString("saveTime0", "12:0:0 2026/12/13");
+            PlayerPrefs.SetInt("saveMoney0", money);
+            PlayerPrefs.SetInt("saveMapId0", mapId);
+            PlayerPrefs.SetString("saveItem0", items);
+        }
+
+        public static IGamePorxy GamePorxy
+        {
+            get { return (IGamePorxy)((MainContext)Context.firstContext).injectionBinder.GetInstance(typeof(IGamePorxy)); }
+        }
+
+        public static IMapPorxy MapPorxy
+        {
+            get { return (IMapPorxy)((MainContext)Context.firstContext).injectionBinder.GetInstance(typeof(IMapPorxy)); }
+        }
+
+        public static GameObject Named(string name)
+        {
+            foreach (Transform t in All<Transform>())
+            {
+                if (t.name == name) return t.gameObject;
+            }
+            return null;
         }
 
         public static List<T> All<T>() where T : Component

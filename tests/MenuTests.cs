@@ -218,5 +218,59 @@ namespace Tests
                 Assert.Equal(1, Game.One<SaveUIView>().noSaveArr[0].GetComponent<UILabel>().alpha);
             }
         }
+    
+        [Fact]
+        public void MusicIsKeptAcrossScenesAndSwappedForAnotherClip()
+        {
+            using (Game game = new Game())
+            {
+                game.Run("seconds 0.2");
+                BackMusic title = Game.One<BackMusic>();
+                Move(game, "Vertical", -1);
+                Move(game, "Vertical", -1);
+                game.Run("tap Return", "frames 1", "tap Return", "seconds 0.3");
+                Assert.Single(Game.All<StartUIView>());
+                Assert.Same(title, Game.One<BackMusic>());
+
+                game.NewGame();
+                Assert.True(title == null);
+                Assert.Equal("game", Game.One<BackMusic>().GetComponent<AudioSource>().clip.name);
+            }
+        }
+
+        [Fact]
+        public void EffectSoundsGoAfterTheirFramesAndTheFlameFlickers()
+        {
+            using (Game game = new Game())
+            {
+                game.NewGame();
+                game.Run("seconds 0.6", "down Z", "frames 8", "up Z");
+                EffSound sound = Game.All<EffSound>()[0];
+                Assert.Equal("bullet", sound.GetComponent<AudioSource>().clip.name);
+                game.Run("frames " + (sound.destoryNum + 1));
+                Assert.True(sound == null);
+
+                UISprite flame = Game.One<LDY>().GetComponent<UISprite>();
+                System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+                for (int i = 0; i < 5; i++)
+                {
+                    game.Run("frames 8");
+                    names.Add(flame.spriteName);
+                }
+                for (int i = 1; i < names.Count; i++) Assert.NotEqual(names[i - 1], names[i]);
+                Assert.All(names, n => Assert.Matches("^ldy([1-9]|10)$", n));
+            }
+        }
+
+        [Fact]
+        public void ARandomSequenceDrawsDifferentNumbersBelowTheTotal()
+        {
+            int[] some = Assets.scripts.unitl.MathUnitl.getRandomSequence(10, 4);
+            Assert.Equal(4, System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(some)));
+            Assert.All(some, n => Assert.InRange(n, 0, 9));
+            int[] all = Assets.scripts.unitl.MathUnitl.getRandomSequence(6, 6);
+            System.Array.Sort(all);
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, all);
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace UnityPlayer
     public class Player
     {
         private readonly Stopwatch clock = Stopwatch.StartNew();
-        private long nextFrame;
+        private double nextFrame;
 
         /// <summary>
         /// Starts the game as a new run would: scene "1" with UI Root, its Camera and MainRoot.
@@ -55,9 +55,9 @@ namespace UnityPlayer
         public void Frame()
         {
             EngineLoop.Step();
-            nextFrame = Math.Max(nextFrame + 1000 / 60, clock.ElapsedMilliseconds - 100);
-            long wait = nextFrame - clock.ElapsedMilliseconds;
-            if (wait > 0) Thread.Sleep((int)wait);
+            nextFrame = Math.Max(nextFrame + 1000.0 / 60, clock.ElapsedMilliseconds - 100);
+            double wait = nextFrame - clock.ElapsedMilliseconds;
+            if (wait >= 1) Thread.Sleep((int)wait);
         }
 
         public void Frames(int n)

@@ -1,0 +1,198 @@
+using System;
+using Assets.scripts.mediators;
+using Assets.scripts.model;
+using Assets.scripts.views;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class CombatTests
+    {
+        private static string Label(GameObject go)
+        {
+            return go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>
+        /// From a save, through the station, to the first seconds of the waves.
+        /// </summary>
+        private static GameView Play(Game game, string items = "")
+        {
+            Game.WriteSave(0, 0, items);
+            game.Restart();
+            GameView view = game.NewGame();
+            game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
+            game.Run("tap Escape", "seconds 3.2");
+            return view;
+        }
+
+        /// <summary>
+        /// Steers under the target and holds fire until it is gone.
+        /// </summary>
+        private static void ShootDown(Game game, GameObject target, Action everyFrame = null)
+        {
+            game.Run("down Z");
+            for (int i = 0; i < 900 && target != null; i++)
+            {
+                if (everyFrame != null) everyFrame();
+                float dx = target.transform.position.x - Game.One<MyView>().transform.position.x;
+                game.Run("axis Horizontal " + (dx > 0.01f ? 1 : dx < -0.01f ? -1 : 0), "frames 1");
+            }
+            game.Run("up Z", "axis Horizontal 0");
+            Assert.True(target == null);
+        }
+
+        /// <summary>
+        /// An enemy bullet laid on the plane.
+        /// </summary>
+        private static void Hit(Game game)
+        {
+            foreach (BulletView old in Game.All<BulletView>()) UnityEngine.Object.Destroy(old.gameObject);
+            GameObject bullet = CreatUI.getInstance().creatObj("bullet/bullet_enemy1", Game.GamePorxy.myPanel.transform);
+            bullet.transform.position = Game.One<MyView>().transform.position;
+            game.Run("frames 2");
+        }
+
+        [Fact]
+        public void AnEnemyShotDownLeavesABlastCoinsExpAndTheCoinsMoney()
+        {
+            using (Game game = new Game())
+            {
+                GameView view = Play(game);
+                game.Until(() => Game.Named("enemy1_3(Clone)") != null, 2);
+                game.Run("frames 1");
+                EnemyView enemy = Game.Named("enemy1_3(Clone)").GetComponent<EnemyView>();
+                Assert.Contains(enemy.gameObject, Game.MapPorxy.enemyList);
+                System.Collections.Generic.List<ItemView> coins = new System.Collections.Generic.List<ItemView>();
+                Action count = () =>
+                {
+                    foreach (ItemView coin in Game.All<ItemView>()) if (!coins.Contains(coin)) coins.Add(coin);
+                };
+                ShootDown(game, enemy.gameObject, count);
+                Assert.True(Game.All<BlastView>().Exists(b => b.name == "blast1(Clone)" && b.go));
+                Assert.NotEmpty(Game.All<ItemView>());
+                Assert.True(Game.GamePorxy.exp >= 10);
+                Assert.Equal("exp" + (int)(Game.GamePorxy.exp / 100 + 1), view.expArr[0].GetComponent<UISprite>().spriteName);
+                Assert.DoesNotContain(enemy.gameObject, Game.MapPorxy.enemyList);
+
+                // Every coin flies to the plane and adds 10 to the money the kills gave.
+                for (int i = 0; i < 90; i++)
+                {
+                    count();
+                    game.Run("frames 1");
+                }
+                Assert.Empty(Game.All<ItemView>());
+                Assert.Equal(Game.GamePorxy.exp + 10 * coins.Count, Game.GamePorxy.saveVOs[0].money);
+                Assert.Equal("" + Game.GamePorxy.saveVOs[0].money, Label(view.fractionTxt));
+            }
+        }
+
+        [Fact]
+        public void HitsTakeHeartsAndLosingTheLastLifeEndsInANewGamePanel()
+        {
+            using (Game game = new Game())
+            {
+                GameView view = game.NewGame();
+                game.Run("seconds 0.6");
+                Hit(game);
+                Assert.Equal(2, Game.GamePorxy.hp);
+                Assert.Equal(new float[] { 1, 1, 0, 0, 0 }, Array.ConvertAll(view.xinArr, x => x.GetComponent<UISprite>().alpha));
+                Hit(game);
+                Assert.Equal(2, Game.GamePorxy.hp);
+                game.Until(() => Game.All<BJZUIView>().Count == 1, 3);
+                game.Run("tap Escape");
+
+                // Hit every plane as soon as it can be hit, until no life is left.
+                System.Collections.Generic.List<MyView> planes = new System.Collections.Generic.List<MyView>();
+                System.Collections.Generic.List<int> lives = new System.Collections.Generic.List<int>();
+                float fade = 0;
+                for (int i = 0; i < 60 * 15 && view != null; i++)
+                {
+                    System.Collections.Generic.List<MyView> my = Game.All<MyView>();
+                    if (my.Count == 1 && !planes.Contains(my[0]))
+                    {
+                        planes.Add(my[0]);
+                        lives.Add(Game.GamePorxy.myNum);
+                    }
+                    fade = Math.Max(fade, view.hei.GetComponent<UIPanel>().alpha);
+                    if (my.Count == 1 && Game.GamePorxy.type == 0) Hit(game);
+                    else game.Run("frames 1");
+                }
+                Assert.True(view == null);
+                Assert.Equal(new[] { 3, 2, 1 }, lives);
+                Assert.True(fade > 0.9f);
+                Assert.Single(Game.All<GameView>());
+            }
+        }
+
+        [Fact]
+        public void ABombHurtsTheEnemiesEndsAndThePlaneCanBeHitAgain()
+        {
+            using (Game game = new Game())
+            {
+                GameView view = Play(game, "000000000000000100000");
+                Assert.Equal("x1", Label(view.bombNumTxt));
+                game.Until(() => Game.Named("enemy1_3(Clone)") != null, 2);
+                GameObject enemy = Game.Named("enemy1_3(Clone)");
+                game.Run("tap X");
+                Assert.True(Game.GamePorxy.isBomb);
+                Assert.Equal("x0", Label(view.bombNumTxt));
+                Assert.Single(Game.All<BombView>());
+                game.Run("frames 2");
+                Assert.True(enemy == null);
+                Hit(game);
+                Assert.Equal(3, Game.GamePorxy.hp);
+
+                game.Until(() => !Game.GamePorxy.isBomb, 3.2);
+                Assert.Empty(Game.All<BombView>());
+                Hit(game);
+                Assert.Equal(2, Game.GamePorxy.hp);
+            }
+        }
+
+        /// <summary>
+        /// The last wave's end enemy of the given level, made as the 100 s wave makes it, with
+        /// one hp left so that a volley brings it down.
+        /// </summary>
+        private static GameObject EndEnemy(Game game, int mapId)
+        {
+            LvCreat.instance.creat3(mapId, Game.One<GameView>().transform);
+            EnemyView end = Game.All<EnemyView>().Find(e => e.isEnd);
+            end.hp = 1;
+            game.Run("seconds 2");
+            return end.gameObject;
+        }
+
+        [Fact]
+        public void TheEndEnemysDeathLeadsToTheNextLevel()
+        {
+            using (Game game = new Game())
+            {
+                Play(game);
+                ShootDown(game, EndEnemy(game, 0));
+                game.Until(() => Game.MapPorxy.mapIndex == 3, 3);
+                game.Until(() => Game.GamePorxy.saveVOs[0].mapId == 1, 45);
+                Assert.Equal(0, Game.MapPorxy.mapIndex);
+                game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
+            }
+        }
+
+        [Fact]
+        public void TheLastLevelsEndEnemyLeadsToTheCongratulationsAndSceneTwo()
+        {
+            using (Game game = new Game())
+            {
+                Game.WriteSave(0, 24, "");
+                game.Restart();
+                game.NewGame();
+                game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
+                game.Run("tap Escape", "seconds 3.2");
+                ShootDown(game, EndEnemy(game, 24));
+                game.Until(() => Game.Named("congratulations(Clone)") != null, 45);
+                game.Until(() => EngineLoop.activeScene == "2", 6);
+                Assert.Empty(Game.All<GameView>());
+            }
+        }
+    }
+}
