@@ -9,11 +9,6 @@ namespace Tests
 {
     public class CombatTests
     {
-        private static string Label(GameObject go)
-        {
-            return go.GetComponent<UILabel>().text;
-        }
-
         /// <summary>
         /// From a save, through the station, to the first seconds of the waves.
         /// </summary>
@@ -84,7 +79,7 @@ namespace Tests
                 }
                 Assert.Empty(Game.All<ItemView>());
                 Assert.Equal(Game.GamePorxy.exp + 10 * coins.Count, Game.GamePorxy.saveVOs[0].money);
-                Assert.Equal("" + Game.GamePorxy.saveVOs[0].money, Label(view.fractionTxt));
+                Assert.Equal("" + Game.GamePorxy.saveVOs[0].money, Game.Label(view.fractionTxt));
             }
         }
 
@@ -132,12 +127,12 @@ namespace Tests
             using (Game game = new Game())
             {
                 GameView view = Play(game, "000000000000000100000");
-                Assert.Equal("x1", Label(view.bombNumTxt));
+                Assert.Equal("x1", Game.Label(view.bombNumTxt));
                 game.Until(() => Game.Named("enemy1_3(Clone)") != null, 2);
                 GameObject enemy = Game.Named("enemy1_3(Clone)");
                 game.Run("tap X");
                 Assert.True(Game.GamePorxy.isBomb);
-                Assert.Equal("x0", Label(view.bombNumTxt));
+                Assert.Equal("x0", Game.Label(view.bombNumTxt));
                 Assert.Single(Game.All<BombView>());
                 game.Run("frames 2");
                 Assert.True(enemy == null);

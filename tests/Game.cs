@@ -92,6 +92,11 @@ namespace Tests
             get { return (IMapPorxy)((MainContext)Context.firstContext).injectionBinder.GetInstance(typeof(IMapPorxy)); }
         }
 
+        public static string Label(GameObject go)
+        {
+            return go.GetComponent<UILabel>().text;
+        }
+
         public static GameObject Named(string name)
         {
             foreach (Transform t in All<Transform>())

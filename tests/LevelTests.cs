@@ -9,11 +9,6 @@ namespace Tests
 {
     public class LevelTests
     {
-        private static string Label(GameObject go)
-        {
-            return go.GetComponent<UILabel>().text;
-        }
-
         private static int Bullets(string name)
         {
             return Game.All<BulletView>().FindAll(b => b.name == name + "(Clone)").Count;
@@ -25,8 +20,8 @@ namespace Tests
             using (Game game = new Game())
             {
                 GameView view = game.NewGame();
-                Assert.Equal("x0", Label(view.bombNumTxt));
-                Assert.Equal("0", Label(view.fractionTxt));
+                Assert.Equal("x0", Game.Label(view.bombNumTxt));
+                Assert.Equal("0", Game.Label(view.fractionTxt));
                 Assert.Equal(new float[] { 1, 1, 1, 0, 0 }, Array.ConvertAll(view.xinArr, x => x.GetComponent<UISprite>().alpha));
                 Assert.All(view.expArr, e => Assert.Equal("exp0", e.GetComponent<UISprite>().spriteName));
                 MyView my = Game.One<MyView>();
@@ -93,12 +88,12 @@ namespace Tests
                 game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
                 BJZUIView shop = Game.One<BJZUIView>();
                 game.Run("frames 1");
-                Assert.Equal("150", Label(shop.moneyTxt));
-                Assert.Equal("Wingman", Label(shop.itemArr[0]));
-                Assert.Equal("100", Label(shop.xianArr[0]));
+                Assert.Equal("150", Game.Label(shop.moneyTxt));
+                Assert.Equal("Wingman", Game.Label(shop.itemArr[0]));
+                Assert.Equal("100", Game.Label(shop.xianArr[0]));
 
                 game.Run("tap Return");
-                Assert.Equal("50", Label(shop.moneyTxt));
+                Assert.Equal("50", Game.Label(shop.moneyTxt));
                 Assert.Equal(1, shop.ckArr[0].GetComponent<UISprite>().alpha);
                 Assert.Equal(50, PlayerPrefs.GetInt("saveMoney0"));
                 Assert.StartsWith("1", PlayerPrefs.GetString("saveItem0"));
@@ -108,9 +103,9 @@ namespace Tests
 
                 for (int i = 0; i < 5; i++) game.Run("axis Vertical -1", "frames 1", "axis Vertical 0", "frames 1");
                 game.Run("tap Return");
-                Assert.Equal("Not enough money", Label(shop.msgTxt));
+                Assert.Equal("Not enough money", Game.Label(shop.msgTxt));
                 Assert.Equal(1, shop.msgPanel.GetComponent<UIPanel>().alpha);
-                Assert.Equal("50", Label(shop.moneyTxt));
+                Assert.Equal("50", Game.Label(shop.moneyTxt));
                 Assert.Equal(0, shop.ckArr[5].GetComponent<UISprite>().alpha);
 
                 game.Run("tap Escape", "frames 1");

@@ -14,11 +14,6 @@ namespace Tests
             return go.GetComponent<UISprite>().spriteName;
         }
 
-        private static string Label(GameObject go)
-        {
-            return go.GetComponent<UILabel>().text;
-        }
-
         private static float PanelAlpha(GameObject go)
         {
             return go.GetComponent<UIPanel>().alpha;
@@ -40,7 +35,7 @@ namespace Tests
                 Assert.False(Cursor.visible);
                 Assert.False(GamePorxy.isDLC1 || GamePorxy.isDLC2 || GamePorxy.isDLC3 || GamePorxy.isDLC4);
                 StartUIView view = Game.One<StartUIView>();
-                Assert.Equal(new[] { "Start", "Options", "Language", "Exit game" }, System.Array.ConvertAll(view.labelArr, Label));
+                Assert.Equal(new[] { "Start", "Options", "Language", "Exit game" }, System.Array.ConvertAll(view.labelArr, Game.Label));
                 Assert.Equal("start", Game.One<BackMusic>().GetComponent<AudioSource>().clip.name);
             }
         }
@@ -148,7 +143,7 @@ namespace Tests
                 Move(game, "Vertical", -1);
                 game.Run("tap Return", "frames 1");
                 LanguageUIView view = Game.One<LanguageUIView>();
-                Assert.Equal(new[] { "English", "中文" }, System.Array.ConvertAll(view.labelArr, Label));
+                Assert.Equal(new[] { "English", "中文" }, System.Array.ConvertAll(view.labelArr, Game.Label));
                 Assert.Equal(view.labelArr[0].transform.localPosition.y, view.zz.transform.localPosition.y);
                 Move(game, "Horizontal", 1);
                 Move(game, "Vertical", -1);
@@ -158,11 +153,11 @@ namespace Tests
 
                 game.Run("tap Return", "seconds 0.3");
                 Assert.Equal(2, PlayerPrefs.GetInt("languageId"));
-                Assert.Equal("开始游戏", Label(Game.One<StartUIView>().labelArr[0]));
+                Assert.Equal("开始游戏", Game.Label(Game.One<StartUIView>().labelArr[0]));
 
                 game.Restart();
                 game.Run("seconds 0.2");
-                Assert.Equal("开始游戏", Label(Game.One<StartUIView>().labelArr[0]));
+                Assert.Equal("开始游戏", Game.Label(Game.One<StartUIView>().labelArr[0]));
             }
         }
 
@@ -193,8 +188,8 @@ namespace Tests
                 game.Run("seconds 0.2", "tap Return", "frames 1");
                 view = Game.One<SaveUIView>();
                 Assert.Equal(0, view.noSaveArr[0].GetComponent<UILabel>().alpha);
-                Assert.Equal(PlayerPrefs.GetString("saveTime0"), Label(view.timeArr[0]));
-                Assert.Equal("0%", Label(view.completeArr[0]));
+                Assert.Equal(PlayerPrefs.GetString("saveTime0"), Game.Label(view.timeArr[0]));
+                Assert.Equal("0%", Game.Label(view.completeArr[0]));
 
                 game.Run("tap Return");
                 Move(game, "Vertical", -1);

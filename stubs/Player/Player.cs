@@ -150,7 +150,7 @@ namespace UnityPlayer
 
         private static string F(float f)
         {
-            return f.ToString("0.##", CultureInfo.InvariantCulture);
+            return (Math.Abs(f) < 0.005f ? 0 : f).ToString("0.##", CultureInfo.InvariantCulture);
         }
     }
 }
