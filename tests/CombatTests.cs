@@ -166,6 +166,7 @@ namespace Tests
             {
                 Play(game);
                 ShootDown(game, EndEnemy(game, 0));
+                Assert.True(Game.GamePorxy.lv >= 1);
                 game.Until(() => Game.MapPorxy.mapIndex == 3, 3);
                 game.Until(() => Game.GamePorxy.saveVOs[0].mapId == 1, 45);
                 Assert.Equal(0, Game.MapPorxy.mapIndex);
@@ -184,6 +185,8 @@ namespace Tests
                 game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
                 game.Run("tap Escape", "seconds 3.2");
                 ShootDown(game, EndEnemy(game, 24));
+                Assert.True(Game.GamePorxy.isHot);
+                Assert.All(Game.One<GameView>().expArr, e => Assert.Equal("exp5", e.GetComponent<UISprite>().spriteName));
                 game.Until(() => Game.Named("congratulations(Clone)") != null, 45);
                 game.Until(() => EngineLoop.activeScene == "2", 6);
                 Assert.Empty(Game.All<GameView>());

@@ -52,6 +52,24 @@ namespace Tests
         }
 
         [Fact]
+        public void OwnedWingmenLaserSideAndSplitShotsFireBesideTheGun()
+        {
+            using (Game game = new Game())
+            {
+                Game.WriteSave(0, 0, "110001001001");
+                game.Restart();
+                game.NewGame();
+                game.Run("seconds 0.6");
+                Assert.Equal(2, Game.All<WingmanView>().Count);
+                game.Run("down Z", "frames 65", "up Z");
+                Assert.True(Bullets("bullet_my1_0") > 0);
+                Assert.True(Bullets("bullet_mylx1") > 0);
+                Assert.Equal(2, Bullets("bullet_my_sx"));
+                Assert.True(Bullets("bullet_myl1") > 0);
+            }
+        }
+
+        [Fact]
         public void EscapePausesTheLevelResumeGoesOnAndRestartLoadsTheTitle()
         {
             using (Game game = new Game())
