@@ -12,12 +12,9 @@ namespace Tests
         /// <summary>
         /// From a save, through the station, to the first seconds of the waves.
         /// </summary>
-        private static GameView Play(Game game, string items = "")
+        private static GameView Play(Game game, int mapId = 0, string items = "")
         {
-            Game.WriteSave(0, 0, items);
-            game.Restart();
-            GameView view = game.NewGame();
-            game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
+            GameView view = game.ToStation(0, mapId, items);
             game.Run("tap Escape", "seconds 3.2");
             return view;
         }
@@ -126,7 +123,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                GameView view = Play(game, "000000000000000100000");
+                GameView view = Play(game, 0, "000000000000000100000");
                 Assert.Equal("x1", Game.Label(view.bombNumTxt));
                 game.Until(() => Game.Named("enemy1_3(Clone)") != null, 2);
                 GameObject enemy = Game.Named("enemy1_3(Clone)");
@@ -179,11 +176,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                Game.WriteSave(0, 24, "");
-                game.Restart();
-                game.NewGame();
-                game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
-                game.Run("tap Escape", "seconds 3.2");
+                Play(game, 24);
                 ShootDown(game, EndEnemy(game, 24));
                 Assert.True(Game.GamePorxy.isHot);
                 Assert.All(Game.One<GameView>().expArr, e => Assert.Equal("exp5", e.GetComponent<UISprite>().spriteName));

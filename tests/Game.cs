@@ -82,6 +82,18 @@ namespace Tests
             PlayerPrefs.SetString("saveItem0", items);
         }
 
+        /// <summary>
+        /// From that save, into its level, until the supply station opens.
+        /// </summary>
+        public GameView ToStation(int money, int mapId, string items)
+        {
+            WriteSave(money, mapId, items);
+            Restart();
+            GameView view = NewGame();
+            Until(() => All<BJZUIView>().Count == 1, 5);
+            return view;
+        }
+
         public static IGamePorxy GamePorxy
         {
             get { return (IGamePorxy)((MainContext)Context.firstContext).injectionBinder.GetInstance(typeof(IGamePorxy)); }

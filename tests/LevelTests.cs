@@ -100,10 +100,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                Game.WriteSave(150, 0, "");
-                game.Restart();
-                game.NewGame();
-                game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
+                game.ToStation(150, 0, "");
                 BJZUIView shop = Game.One<BJZUIView>();
                 game.Run("frames 1");
                 Assert.Equal("150", Game.Label(shop.moneyTxt));
