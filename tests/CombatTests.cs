@@ -85,34 +85,48 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                GameView view = game.NewGame();
-                game.Run("seconds 0.6");
+                GameView view = game.ToStation(0, 0, "1111");
+                game.Run("tap Escape");
                 Hit(game);
                 Assert.Equal(2, Game.GamePorxy.hp);
                 Assert.Equal(new float[] { 1, 1, 0, 0, 0 }, Array.ConvertAll(view.xinArr, x => x.GetComponent<UISprite>().alpha));
                 Hit(game);
                 Assert.Equal(2, Game.GamePorxy.hp);
-                game.Until(() => Game.All<BJZUIView>().Count == 1, 3);
-                game.Run("tap Escape");
 
                 // Hit every plane as soon as it can be hit, until no life is left.
                 System.Collections.Generic.List<MyView> planes = new System.Collections.Generic.List<MyView>();
                 System.Collections.Generic.List<int> lives = new System.Collections.Generic.List<int>();
+                System.Collections.Generic.List<int> hearts = new System.Collections.Generic.List<int>();
+                System.Collections.Generic.List<int> wingmen = new System.Collections.Generic.List<int>();
+                System.Collections.Generic.List<int> hits = new System.Collections.Generic.List<int>();
                 float fade = 0;
-                for (int i = 0; i < 60 * 15 && view != null; i++)
+                for (int i = 0; i < 60 * 20 && view != null; i++)
                 {
                     System.Collections.Generic.List<MyView> my = Game.All<MyView>();
                     if (my.Count == 1 && !planes.Contains(my[0]))
                     {
                         planes.Add(my[0]);
                         lives.Add(Game.GamePorxy.myNum);
+                        hits.Add(0);
                     }
                     fade = Math.Max(fade, view.hei.GetComponent<UIPanel>().alpha);
-                    if (my.Count == 1 && Game.GamePorxy.type == 0) Hit(game);
+                    if (my.Count == 1 && Game.GamePorxy.type == 0)
+                    {
+                        if (hits[hits.Count - 1]++ == 0)
+                        {
+                            hearts.Add(Array.FindAll(view.xinArr, x => x.GetComponent<UISprite>().alpha == 1).Length);
+                            wingmen.Add(Game.All<WingmanView>().FindAll(w => !w.isDeath).Count);
+                        }
+                        Hit(game);
+                    }
                     else game.Run("frames 1");
                 }
                 Assert.True(view == null);
                 Assert.Equal(new[] { 3, 2, 1 }, lives);
+                // A plane that comes back has its hearts and wingmen, and lives through its first hit.
+                Assert.Equal(new[] { 2, 3, 3 }, hearts);
+                Assert.Equal(new[] { 4, 4, 4 }, wingmen);
+                Assert.All(hits, h => Assert.True(h > 1));
                 Assert.True(fade > 0.9f);
                 Assert.Single(Game.All<GameView>());
             }
@@ -168,6 +182,13 @@ namespace Tests
                 game.Until(() => Game.GamePorxy.saveVOs[0].mapId == 1, 45);
                 Assert.Equal(0, Game.MapPorxy.mapIndex);
                 game.Until(() => Game.All<BJZUIView>().Count == 1, 5);
+
+                // Leaving the station keeps the money and the level reached.
+                Assert.Equal(0, PlayerPrefs.GetInt("saveMapId0"));
+                game.Run("tap Escape");
+                Assert.Equal(1, PlayerPrefs.GetInt("saveMapId0"));
+                Assert.Equal(Game.GamePorxy.saveVOs[0].money, PlayerPrefs.GetInt("saveMoney0"));
+                Assert.True(PlayerPrefs.GetInt("saveMoney0") > 0);
             }
         }
 

@@ -132,6 +132,8 @@ namespace Assets.scripts.mediators
 
         private void leave()
         {
+            // The money and level reached so far are kept at each stop.
+            iGamePorxy.save(iGamePorxy.saveId);
             GameObject.Destroy(view.gameObject);
             dispatcher.Dispatch(GlobalEvent.PLANE_GO);
         }

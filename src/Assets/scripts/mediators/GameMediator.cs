@@ -677,7 +677,10 @@ namespace Assets.scripts.mediators
                     creatMyTime = 60;
                     if (iGamePorxy.myNum > 1)
                     {
-                        iGamePorxy.myNum -= 1;
+                        // 复活的飞机和开局时一样满血，只少一条命
+                        int myNum = iGamePorxy.myNum - 1;
+                        iGamePorxy.itemData();
+                        iGamePorxy.myNum = myNum;
                         dispatcher.Dispatch(GlobalEvent.CREAT_MY);
                     }
                     else

@@ -418,6 +418,8 @@ namespace Assets.scripts.mediators
                         // Flagging the wingman dead first keeps later frames out of this branch,
                         // so the slide off screen is not restarted every frame.
                         view.isDeath = true;
+                        // The slot is freed now, so a plane that comes back gets its wingmen.
+                        iGamePorxy.wingArr[view.pos] = null;
                         // Slides the wingman down to y -1000 at speed 60, then destroys it through
                         // deleteThisHandler.
                         moveTo(view.gameObject, view.transform.localPosition.x, -1000f, 60,deleteThisHandler);
