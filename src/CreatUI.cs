@@ -9,7 +9,7 @@ public class CreatUI : MonoBehaviour
     {
         if (_instance == null)
         {
-            _instance = new CreatUI();
+            _instance = new GameObject("CreatUI").AddComponent<CreatUI>();
         }
         return _instance;
     }

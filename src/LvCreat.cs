@@ -15,7 +15,7 @@ public class LvCreat : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new LvCreat();
+                _instance = new GameObject("LvCreat").AddComponent<LvCreat>();
             }
             return _instance;
         }
@@ -126,7 +126,7 @@ public class LvCreat : MonoBehaviour
                 break;
             case 24:
                 creatDontMove("1_2", transform, new Vector2(-400f, 600f), new Vector2(-120, 230));
-                creatDontMove("1_2", transform, new Vector2(-400f, 600f), new Vector2(120, 230));
+                creatDontMove("1_2", transform, new Vector2(400f, 600f), new Vector2(120, 230));
 
                 creatDontMove("3_1", transform, new Vector2(0, 700), new Vector2(0, 130));
                 break;

@@ -81,6 +81,34 @@ namespace Tests
         }
 
         [Fact]
+        public void AHomingWingmanShotTurnsTheShortWayToItsTargetAndThenHoldsIt()
+        {
+            using (Game game = new Game())
+            {
+                Play(game, 0, "11111");
+                game.Until(() => Game.Named("enemy1_3(Clone)") != null, 2);
+                game.Run("down Z");
+                game.Until(() => Game.All<BulletView>().Exists(b => b.childType == 5), 1);
+                game.Run("up Z", "frames 1");
+                BulletView bullet = Game.All<BulletView>().Find(b => b.childType == 5);
+                GameObject target = Game.MapPorxy.getEnemy1();
+
+                // Heading 350 with the target kept at 10 degrees: 20 degrees to turn through 0.
+                bullet.transform.eulerAngles = new Vector3(0, 0, 350);
+                Vector3 ahead = new Vector3(-Mathf.Sin(10 * Mathf.PI / 180), Mathf.Cos(10 * Mathf.PI / 180), 0);
+                System.Collections.Generic.List<float> headings = new System.Collections.Generic.List<float>();
+                for (int i = 0; i < 30; i++)
+                {
+                    target.transform.position = bullet.transform.position + ahead;
+                    game.Run("frames 1");
+                    headings.Add(bullet.transform.eulerAngles.z);
+                }
+                Assert.InRange(headings[0], 350.5f, 351.5f);
+                Assert.All(headings.GetRange(24, 6), h => Assert.InRange(h, 9.7f, 10.3f));
+            }
+        }
+
+        [Fact]
         public void HitsTakeHeartsAndLosingTheLastLifeEndsInANewGamePanel()
         {
             using (Game game = new Game())

@@ -158,16 +158,23 @@ namespace Assets.scripts.mediators
                         }
 
                         if (transform.eulerAngles.z < 0) { transform.eulerAngles = transform.eulerAngles + new Vector3(0, 0, 360); }
-                        // Turns at most 1 degree per update toward the target, so homing bullets
-                        // curve instead of snapping; a target 90 degrees away takes 90 updates to
-                        // face.
-                        if (transform.eulerAngles.z < vel.z)
+                        // Turns at most 1 degree per update toward the target, the shorter way
+                        // round (350 to 10 is 20 degrees), so homing bullets curve instead of
+                        // snapping; a target 90 degrees away takes 90 updates to face. Within 1
+                        // degree the bullet faces it exactly.
+                        float turn = vel.z - transform.eulerAngles.z;
+                        if (turn > 180) { turn -= 360; } else if (turn < -180) { turn += 360; }
+                        if (turn >= 1)
                         {
                             transform.eulerAngles += new Vector3(0, 0, 1);
                         }
-                        else if (transform.eulerAngles.z > vel.z)
+                        else if (turn <= -1)
                         {
                             transform.eulerAngles -= new Vector3(0, 0, 1);
+                        }
+                        else
+                        {
+                            transform.eulerAngles = vel;
                         }
                     }
                     else
@@ -405,12 +412,10 @@ namespace Assets.scripts.mediators
         {
             if (view.childType == 2 && view.type == 3)
             {
+                // Also when the enemy died during the contact, or the bullet would stay slow.
                 if (coll.gameObject.GetComponent<ObjectView>().type == 2)
                 {
-                    if (coll.gameObject.GetComponent<ObjectView>().isDeath == false)
-                    {
-                        view.speed = 0.05f;
-                    }
+                    view.speed = 0.05f;
                 }
             }
         }

@@ -252,7 +252,7 @@ namespace Assets.scripts.mediators {
                         fire14();
                         invoke(fire14, 0.2f);
                         invoke(fire14, 0.4f);
-                        invoke(fire14, 0.4f);
+                        invoke(fire14, 0.6f);
                     } else {
                         fire22_1();
                     }
@@ -264,7 +264,7 @@ namespace Assets.scripts.mediators {
                         fire14();
                         invoke(fire14, 0.2f);
                         invoke(fire14, 0.4f);
-                        invoke(fire14, 0.4f);
+                        invoke(fire14, 0.6f);
                     } else {
                         fire22_1();
                         invoke(fire22_1, 0.2f);

@@ -64,11 +64,11 @@ namespace Assets.scripts.mediators
                 view.gameObjectArr[i].GetComponent<EnemyView>().isTraget = true;
                 view.gameObjectArr[_index + i].GetComponent<CannonView>().isFire = true;
             }
-            if (iGamePorxy.saveVOs[iGamePorxy.saveId].mapId == 0)
+            if (thisMapId == 0)
             {
                 moveTo(view.moveEnemySprite, 0, -200, 30);
             }
-            else if (iGamePorxy.saveVOs[iGamePorxy.saveId].mapId == 1)
+            else if (thisMapId == 1)
             {
                 moveTo(view.moveEnemySprite, 0, -150, 30);
             }

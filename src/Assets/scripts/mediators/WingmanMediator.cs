@@ -830,7 +830,7 @@ namespace Assets.scripts.mediators
                     break;
                 case 4:
                     cdTime = 50;
-                    bulletType2();
+                    bulletType5();
                     break;
                 case 5:
                     cdTime = 50;
