@@ -39,10 +39,10 @@ public class CreatUI : MonoBehaviour
         return go;
     }
 
-    public void setCameral(bool boolean)
+    public void setCameral(bool isUI2)
     {
         string parentName = "UI Root/Camera";
-        if (boolean)
+        if (isUI2)
         {
             // Replaces the whole mask: true sends UI events only to layer "ui2", false only to
             // "UI".

@@ -149,12 +149,12 @@ namespace Assets.scripts.mediators
                 {
                     if(tragetObj != null)
                     {
-                        var vel = LookTargetAngle(transform, tragetObj.transform.position);
+                        var targetAngle = LookTargetAngle(transform, tragetObj.transform.position);
                         // Target and current angle are both moved into 0..360 before comparing,
                         // otherwise -90 and 270 would look like different headings.
-                        if (vel.z < 0)
+                        if (targetAngle.z < 0)
                         {
-                            vel = vel + new Vector3(0, 0, 360);
+                            targetAngle = targetAngle + new Vector3(0, 0, 360);
                         }
 
                         if (transform.eulerAngles.z < 0) { transform.eulerAngles = transform.eulerAngles + new Vector3(0, 0, 360); }
@@ -162,7 +162,7 @@ namespace Assets.scripts.mediators
                         // round (350 to 10 is 20 degrees), so homing bullets curve instead of
                         // snapping; a target 90 degrees away takes 90 updates to face. Within 1
                         // degree the bullet faces it exactly.
-                        float turn = vel.z - transform.eulerAngles.z;
+                        float turn = targetAngle.z - transform.eulerAngles.z;
                         if (turn > 180) { turn -= 360; } else if (turn < -180) { turn += 360; }
                         if (turn >= 1)
                         {
@@ -174,7 +174,7 @@ namespace Assets.scripts.mediators
                         }
                         else
                         {
-                            transform.eulerAngles = vel;
+                            transform.eulerAngles = targetAngle;
                         }
                     }
                     else

@@ -998,17 +998,17 @@ namespace Assets.scripts.mediators {
         /// </summary>
         private Vector3 LookTargetAngle(Transform playerTrans, Vector3 targetPos) {
             //求平角
-            float angle1 = targetPos.x - playerTrans.transform.position.x;
-            float angle2 = Mathf.Atan2(targetPos.y - playerTrans.transform.position.y, angle1) * 180.0f / Mathf.PI - 90;
+            float dx = targetPos.x - playerTrans.transform.position.x;
+            float angle = Mathf.Atan2(targetPos.y - playerTrans.transform.position.y, dx) * 180.0f / Mathf.PI - 90;
 
-            float angle3 = playerTrans.eulerAngles.z;
-            float angle4 = angle2 - angle3;
+            float oldAngle = playerTrans.eulerAngles.z;
+            float newAngle = angle - oldAngle;
             // Only the upper side is folded. A difference below -180 is left as it is, so the
             // result can lie outside -180 to 180. Unity accepts that as an equivalent rotation.
-            if (angle4 > 180) {
-                angle4 = angle4 - 360;
+            if (newAngle > 180) {
+                newAngle = newAngle - 360;
             }
-            return new Vector3(0.0f, 0.0f, (playerTrans.eulerAngles.z + angle4));
+            return new Vector3(0.0f, 0.0f, (playerTrans.eulerAngles.z + newAngle));
         }
         /// <summary>
         /// 碰撞

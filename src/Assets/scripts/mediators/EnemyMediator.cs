@@ -150,13 +150,13 @@ namespace Assets.scripts.mediators
             }
         }
 
-        private void hurt(int num)
+        private void hurt(int hurtNum)
         {
             if (view.isDeath || !view.isTraget)
             {
                 return;
             }
-            view.hp -= num;
+            view.hp -= hurtNum;
             if (view.light != null)
             {
                 view.light.GetComponent<UISprite>().alpha = 1;

@@ -65,7 +65,7 @@ namespace Assets.scripts.mediators
 		/// <summary>
 		/// 放大缩小
 		/// </summary>
-		private class ChangeSceneClass
+		private class ChangeScaleClass
 		{
 			public GameObject obj;
 			public int type;
@@ -73,7 +73,7 @@ namespace Assets.scripts.mediators
 			public Action<GameObject> fun;
 			public int frame;
 		}  
-		private List<ChangeSceneClass> csArr = new List<ChangeSceneClass>();
+		private List<ChangeScaleClass> csArr = new List<ChangeScaleClass>();
 
 
 		//移动方法
@@ -204,7 +204,7 @@ namespace Assets.scripts.mediators
 			// stepped by dcRun in the same frame.
 			drRun();
 			dcRun();
-			changeSceneRun();
+			changeScaleRun();
 			moveRun();
 			movieClipRun();
 			zhengdongRun();
@@ -493,9 +493,9 @@ namespace Assets.scripts.mediators
 		/// <param name="obj">Object.</param>
 		/// <param name="type">Type.</param>
 		/// <param name="footLong">Foot long.</param>
-		protected void changeScene(GameObject obj, int type, float footLong, int frame = -1, Action<GameObject> fun = null)
+		protected void changeScale(GameObject obj, int type, float footLong, int frame = -1, Action<GameObject> fun = null)
 		{
-			ChangeSceneClass ddo = new ChangeSceneClass ();
+			ChangeScaleClass ddo = new ChangeScaleClass ();
 			ddo.obj = obj;
 			ddo.type = type;
 			ddo.footLong = footLong;
@@ -503,7 +503,7 @@ namespace Assets.scripts.mediators
 			ddo.fun = fun;
 			csArr.Add(ddo);
 		}
-		private void changeSceneRun()
+		private void changeScaleRun()
 		{
 			var clen = csArr.Count;
 			if (clen == 0) {
@@ -520,7 +520,7 @@ namespace Assets.scripts.mediators
 						break;
 					}
 					// A zero or negative frame count never reaches the removal branch, so that job
-					// runs until removeChangeScene.
+					// runs until removeChangeScale.
 					if (csArr [i].frame > 0) {
 						csArr [i].frame--;
 						if (csArr [i].frame == 0) {
@@ -533,7 +533,7 @@ namespace Assets.scripts.mediators
 				}
 			}
 		}
-		protected void removeChangeScene(GameObject obj)
+		protected void removeChangeScale(GameObject obj)
 		{
 			int clen = csArr.Count;
 			if (clen == 0) {
@@ -617,7 +617,7 @@ namespace Assets.scripts.mediators
 			}
 			for (int i = clen - 1; i >= 0; i--) {
 				if (moveArr [i].obj == obj) {
-					// As with removeChangeScene, the object moves one more step before fun runs
+					// As with removeChangeScale, the object moves one more step before fun runs
 					// and the job is dropped.
 					moveArr [i].frame = 1;
 				}

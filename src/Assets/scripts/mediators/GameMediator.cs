@@ -9,7 +9,7 @@ namespace Assets.scripts.mediators
 {
     /// <summary>
     /// Mediator for the play screen. Spawning, the heat gauge, screen shake and respawn only tick
-    /// in gameUpdate while isStop is true; the fade to black runs every frame regardless.
+    /// in gameUpdate while isRunning is true; the fade to black runs every frame regardless.
     /// </summary>
     public class GameMediator : GameBaseMediator
     {
@@ -26,7 +26,7 @@ namespace Assets.scripts.mediators
         private int zhengdong = 0;
         private int creatInterfereId = 0;
         private int creatEventIndex = 0;
-        private bool isStop = false;
+        private bool isRunning = false;
         /// <summary>
         /// Seconds accumulated while heat is on; each time it reaches hotSubTime, 10 exp is
         /// drained.
@@ -158,8 +158,8 @@ namespace Assets.scripts.mediators
         private void backSpeedAndCreat(GameObject obj)
         {
             dispatcher.Dispatch(GlobalEvent.BACK_PIC1);
-            // isStop true is what lets gameUpdate run heat, spawning, timers, shake and respawn.
-            isStop = true;
+            // isRunning true is what lets gameUpdate run heat, spawning, timers, shake and respawn.
+            isRunning = true;
             iMapPorxy.speed = 1;
             iMapPorxy.isMapCreat = true;
             // Resets the wave clock so the timed waves at 20, 60 and 100 seconds can fire again on
@@ -298,14 +298,14 @@ namespace Assets.scripts.mediators
             }
         }
         /// <summary>
-        /// The win sound plays at 2 s and the map index jumps at 2.5 s. isStop false stops spawning
+        /// The win sound plays at 2 s and the map index jumps at 2.5 s. isRunning false stops spawning
         /// and the wave clock at once.
         /// </summary>
         private void bossDeathHandler()
         {
             invoke(playCompleteMusic, 2);
             invoke(nextGQ, 2.5f);
-            isStop = false;
+            isRunning = false;
         }
         private void playCompleteMusic(GameObject obj = null)
         {
@@ -564,7 +564,7 @@ namespace Assets.scripts.mediators
                     view.hei.GetComponent<UIPanel>().alpha -= Time.deltaTime * 2;
                 }
             }
-            if (!isStop)
+            if (!isRunning)
             {
                 return;
             }

@@ -57,12 +57,12 @@ namespace Assets.scripts.mediators
         {
            
             // The first half of gameObjectArr holds enemies and the second half cannons, so index
-            // i pairs with _index+i.
-            int _index = view.gameObjectArr.Length / 2;
-            for (int i = 0; i < _index; i++)
+            // i pairs with midLen+i.
+            int midLen = view.gameObjectArr.Length / 2;
+            for (int i = 0; i < midLen; i++)
             {
                 view.gameObjectArr[i].GetComponent<EnemyView>().isTraget = true;
-                view.gameObjectArr[_index + i].GetComponent<CannonView>().isFire = true;
+                view.gameObjectArr[midLen + i].GetComponent<CannonView>().isFire = true;
             }
             if (thisMapId == 0)
             {

@@ -418,9 +418,9 @@ namespace Assets.scripts.mediators
                             // Every bomb object starts at the plane and is then tweened out to its
                             // grid cell, so they appear to burst out of the fighter.
                             o.transform.localPosition = view.transform.localPosition;
-                            int id = i % 3;
+                            int col = i % 3;
                             int row = i / 3;
-                            float nowx = starX + id * w + UnityEngine.Random.Range(0, 200);
+                            float nowx = starX + col * w + UnityEngine.Random.Range(0, 200);
                             float nowy = starY - row * h - UnityEngine.Random.Range(0, 200);
                             moveTo(o,nowx,nowy,30);
                         }

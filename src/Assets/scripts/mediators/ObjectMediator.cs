@@ -129,7 +129,7 @@ namespace Assets.scripts.mediators
                 // above.
                 view.GetComponent<UISprite>().alpha = 0;
                 view.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                changeScene(view.gameObject, 0, 0.01f, 50, null);
+                changeScale(view.gameObject, 0, 0.01f, 50, null);
                 danru(view.gameObject, 0, 0.02f, 1, null);
                 moveTo(view.gameObject, view.transform.localPosition.x, 350, 80, map1_3_1move1Handler);
             }
@@ -499,13 +499,13 @@ namespace Assets.scripts.mediators
                     if (isAllOk)
                     {
                         isMoveOKType = 0;
-                        int nextIndex2 = view.gameObjectArr.Length/2;
+                        int midLen = view.gameObjectArr.Length/2;
                         // The second wave is fixed at indexes 5 to 12, no matter how long the
                         // array is.
                         for (int i = 5; i < 13; i++)
                         {
                             view.gameObjectArr[i].GetComponent<EnemyView>().isTraget = true;
-                            view.gameObjectArr[nextIndex2 + i].GetComponent<CannonView>().isFire = true;
+                            view.gameObjectArr[midLen + i].GetComponent<CannonView>().isFire = true;
                         }
                         moveTo(view.gameObject, 0, 250, 80, map1_3_1move2Handler);
                     }

@@ -358,8 +358,8 @@ namespace Assets.scripts.mediators
             view.GetComponent<UISprite>().alpha = 0;
             if (view.pos == 0)
             {
-                int num = nowLv + 1;
-                for (int i = 0; i < num; i++)
+                int volleyCount = nowLv + 1;
+                for (int i = 0; i < volleyCount; i++)
                 {
                     invoke(xlFire6Handler, 0.2f * i, null);
                 }
