@@ -21,7 +21,7 @@ public class CreatUI : MonoBehaviour
     {
         // The parent is looked up by path with GameObject.Find, so it must exist and be active.
         // The prefab path is relative to a Resources folder.
-        GameObject go = Instantiate(Resources.Load(panelurl) as GameObject, GameObject.Find(parentName).transform.position, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(Resources.Load(panelurl) as GameObject, GameObject.Find(parentName).transform.position, Quaternion.identity);
         go.transform.parent = GameObject.Find(parentName).transform;
         // Setting transform.parent keeps the world transform, so position and scale are reset to
         // sit at the parent's origin at prefab size.
@@ -32,7 +32,7 @@ public class CreatUI : MonoBehaviour
 
     public GameObject creatObj(string url,Transform parent)
     {
-        GameObject go = Instantiate(Resources.Load(url) as GameObject, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(Resources.Load(url) as GameObject, new Vector3(0,0,0), Quaternion.identity);
         go.transform.parent = parent;
         go.transform.localPosition = new Vector3(0, 0, 0);
         go.transform.localScale = new Vector3(1, 1, 1);

@@ -17,7 +17,7 @@ namespace Assets.scripts.command
 		public override void Execute()
 		{
             // myPlaneId is zero-based; id 0 loads "my/my1". The created object isn't kept.
-            GameObject _my = CreatUI.getInstance().creatObj("my/my"+(iGamePorxy.myPlaneId+1),iGamePorxy.myPanel.transform);
+            CreatUI.getInstance().creatObj("my/my"+(iGamePorxy.myPlaneId+1),iGamePorxy.myPanel.transform);
         }
 	}
 }

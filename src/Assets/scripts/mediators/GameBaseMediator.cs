@@ -579,8 +579,8 @@ namespace Assets.scripts.mediators
 		{
 			MoveClass ddo = new MoveClass ();
 			ddo.obj = obj;
-			ddo.xFootLong = xFootLong / 1;
-			ddo.yFootLong = yFootLong / 1;
+			ddo.xFootLong = xFootLong;
+			ddo.yFootLong = yFootLong;
 			ddo.fun = fun;
 			ddo.frame = frame;
 			moveArr.Add(ddo);

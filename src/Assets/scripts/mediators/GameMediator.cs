@@ -427,8 +427,7 @@ namespace Assets.scripts.mediators
 
         private void zhengdongHandler(IEvent str)
         {
-            int i = (int)str.data;
-            zhengdong = i;
+            zhengdong = (int)str.data;
         }
         private void creatYun()
         {

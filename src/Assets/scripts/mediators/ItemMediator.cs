@@ -115,7 +115,7 @@ namespace Assets.scripts.mediators
             {
                 tar = iGamePorxy.my.transform.position;
                 Vector3 dir = tar - transform.position;//获得追踪物体到被追踪物体的方向  
-                transform.position = transform.position += dir.normalized * nowSpeed * Time.deltaTime;//乘以指定的速度    
+                transform.position += dir.normalized * nowSpeed * Time.deltaTime;//乘以指定的速度    
             }
         }
         protected void OnCollisionEnter2D(Collision2D coll)

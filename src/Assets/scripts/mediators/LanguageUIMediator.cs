@@ -56,15 +56,13 @@ namespace Assets.scripts.mediators
                 GameObject.Destroy(view.gameObject);
             }
 
-            float ver = 0;
-            ver = Input.GetAxis("Vertical");
+            float ver = Input.GetAxis("Vertical");
             // Falls back to the second controller axis only when the keyboard axis reads zero.
             if (ver == 0)
             {
                 ver = Input.GetAxis("Vertical_360");
             }
-            float hor = 0;
-            hor = Input.GetAxis("Horizontal");
+            float hor = Input.GetAxis("Horizontal");
             if (hor == 0)
             {
                 hor = Input.GetAxis("Horizontal_360");

@@ -391,7 +391,7 @@ namespace Assets.scripts.mediators
                 {
                     // These flags are set before the bomb objects are spawned. isBomb also makes
                     // the collision handler ignore damage for as long as it stays true.
-                    Assets.scripts.model.GamePorxy.isCJBomb = true;
+                    GamePorxy.isCJBomb = true;
                     iGamePorxy.isBomb = true;
                     iGamePorxy.bombNum--;
                     dispatcher.Dispatch(GlobalEvent.CHANGE_MSG);
@@ -1380,7 +1380,6 @@ namespace Assets.scripts.mediators
                     // This ends any charged shot still in progress, so it does not outlive the
                     // plane.
                     dispatcher.Dispatch(GlobalEvent.XULI_FIRE_OVER);
-                    int dropId = coll.gameObject.GetComponent<ObjectView>().dropId;
                     // An empty name means no death sound is played.
                     if (view.deathEffMusic != "")
                     {
@@ -1394,7 +1393,7 @@ namespace Assets.scripts.mediators
                     iGamePorxy.isLeft = false;
                     iGamePorxy.isRight = false;
                     isXuli = false;
-                    Assets.scripts.model.GamePorxy.isCJDeath = true;
+                    GamePorxy.isCJDeath = true;
                     // The plane's GameObject is destroyed, and with it this mediator's view.
                     // Anything that needs the plane after this point must take it from iGamePorxy.
                     UnityEngine.Object.Destroy(view.gameObject);

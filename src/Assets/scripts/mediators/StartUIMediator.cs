@@ -67,15 +67,14 @@ namespace Assets.scripts.mediators
                 }
             }
 
-            float mRollValue = 0.0f;
             // The keyboard axis wins. The gamepad axis is read only when the keyboard axis is
             // exactly zero.
-            mRollValue = Input.GetAxisRaw("Vertical");
-            if (mRollValue == 0.0f)
+            float ver = Input.GetAxisRaw("Vertical");
+            if (ver == 0.0f)
             {
-                mRollValue = Input.GetAxisRaw("Vertical_360");
+                ver = Input.GetAxisRaw("Vertical_360");
             }
-            if (mRollValue == 0.0f)
+            if (ver == 0.0f)
             {
                 joyWiat = 0;
             }
@@ -88,7 +87,7 @@ namespace Assets.scripts.mediators
             }
             // A positive axis (up) moves towards index 0, and a negative axis moves towards the
             // last entry. Neither wraps around at the ends.
-            if (mRollValue > 0.0f)
+            if (ver > 0.0f)
             {
                 if (choosId > 0)
                 {
@@ -99,7 +98,7 @@ namespace Assets.scripts.mediators
                     joyWiat = 20;
                 }
             }
-            else if (mRollValue < 0.0f)
+            else if (ver < 0.0f)
             {
                 // The upper bound comes from chooseArr.Length, but showChoose only handles indices
                 // 0 to 3. An index above 3 would change no visuals.

@@ -182,7 +182,7 @@ namespace Assets.scripts.mediators
 
                 obj.GetComponent<BulletView>().childType = 8;
                 // Pushes the shot 200 units upward from its spawn point, 100 above the player.
-                moveTo(obj.gameObject, obj.transform.localPosition.x, obj.transform.localPosition.y + 200f, 5, null);
+                moveTo(obj, obj.transform.localPosition.x, obj.transform.localPosition.y + 200f, 5, null);
             }
         }
 
@@ -476,8 +476,7 @@ namespace Assets.scripts.mediators
         //大招时的位置
         private void xuliFrieMove()
         {
-            var _myid = iGamePorxy.myPlaneId;
-            switch (_myid)
+            switch (iGamePorxy.myPlaneId)
             {
                 case 2:
                     // Re-applied each frame so the wingmen keep their slots while the player
@@ -492,9 +491,9 @@ namespace Assets.scripts.mediators
                     jiaodu -= 10;
                     // The orbit centre was fixed when the attack began, so the circle stays in
                     // place even if the player moves.
-                    var _x = frie4CentVer.x + 20 * UnityEngine.Mathf.Cos(jiaodu * 0.017453292f);
-                    var _y = frie4CentVer.y + 20 * UnityEngine.Mathf.Sin(jiaodu * 0.017453292f);
-                    this.transform.localPosition = new UnityEngine.Vector3(_x, _y);
+                    var _x = frie4CentVer.x + 20 * Mathf.Cos(jiaodu * 0.017453292f);
+                    var _y = frie4CentVer.y + 20 * Mathf.Sin(jiaodu * 0.017453292f);
+                    this.transform.localPosition = new Vector3(_x, _y);
                     break;
             }
 
