@@ -200,6 +200,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
+        public const float Deg2Rad = PI / 180;
 
         public static float Sin(float f)
         {

@@ -891,7 +891,7 @@ namespace Assets.scripts.mediators {
         }
 
         /// <summary>
-        /// Two-cluster spread 0.2 out and 0.2 down, with a fixed speed of 0.02, equal to kSpeed.
+        /// Two-cluster spread 0.2 out and 0.2 down, at the fast kSpeed.
         /// </summary>
         void fire22_2(GameObject obj = null) {
 
@@ -911,10 +911,10 @@ namespace Assets.scripts.mediators {
             item2.transform.eulerAngles = new Vector3(0, 0, 180 - 10);
             item3.transform.eulerAngles = new Vector3(0, 0, 180 + 30);
             item5.transform.eulerAngles = new Vector3(0, 0, 180 - 30);
-            item.GetComponent<BulletView>().speed = 0.02f;
-            item2.GetComponent<BulletView>().speed = 0.02f;
-            item3.GetComponent<BulletView>().speed = 0.02f;
-            item5.GetComponent<BulletView>().speed = 0.02f;
+            item.GetComponent<BulletView>().speed = kSpeed;
+            item2.GetComponent<BulletView>().speed = kSpeed;
+            item3.GetComponent<BulletView>().speed = kSpeed;
+            item5.GetComponent<BulletView>().speed = kSpeed;
             item.GetComponent<BulletView>().go = true;
             item2.GetComponent<BulletView>().go = true;
             item3.GetComponent<BulletView>().go = true;
@@ -936,10 +936,10 @@ namespace Assets.scripts.mediators {
             item6.transform.eulerAngles = new Vector3(0, 0, 180 - 10);
             item7.transform.eulerAngles = new Vector3(0, 0, 180 + 30);
             item8.transform.eulerAngles = new Vector3(0, 0, 180 - 30);
-            item4.GetComponent<BulletView>().speed = 0.02f;
-            item6.GetComponent<BulletView>().speed = 0.02f;
-            item7.GetComponent<BulletView>().speed = 0.02f;
-            item8.GetComponent<BulletView>().speed = 0.02f;
+            item4.GetComponent<BulletView>().speed = kSpeed;
+            item6.GetComponent<BulletView>().speed = kSpeed;
+            item7.GetComponent<BulletView>().speed = kSpeed;
+            item8.GetComponent<BulletView>().speed = kSpeed;
             item4.GetComponent<BulletView>().go = true;
             item6.GetComponent<BulletView>().go = true;
             item7.GetComponent<BulletView>().go = true;

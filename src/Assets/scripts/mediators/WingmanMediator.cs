@@ -339,10 +339,10 @@ namespace Assets.scripts.mediators
             // Centre of the orbit, 100 units above the player at the moment of firing. It is kept
             // in a field and reused every frame by xuliFrieMove.
             frie4CentVer = new Vector3(iGamePorxy.my.transform.localPosition.x, iGamePorxy.my.transform.localPosition.y + 100f);
-            // Multiplying by 0.017453292 (pi/180) turns degrees into radians. Radius 20: at 90
+            // Multiplying by Mathf.Deg2Rad (pi/180) turns degrees into radians. Radius 20: at 90
             // degrees the wingman sits at (cx, cy + 20).
-            var _x = frie4CentVer.x + 20 * Mathf.Cos(jiaodu * 0.017453292f);
-            var _y = frie4CentVer.y + 20 * Mathf.Sin(jiaodu * 0.017453292f);
+            var _x = frie4CentVer.x + 20 * Mathf.Cos(jiaodu * Mathf.Deg2Rad);
+            var _y = frie4CentVer.y + 20 * Mathf.Sin(jiaodu * Mathf.Deg2Rad);
             this.transform.localPosition = new Vector3(_x, _y);
 
             isXLFire = true;
@@ -491,8 +491,8 @@ namespace Assets.scripts.mediators
                     jiaodu -= 10;
                     // The orbit centre was fixed when the attack began, so the circle stays in
                     // place even if the player moves.
-                    var _x = frie4CentVer.x + 20 * Mathf.Cos(jiaodu * 0.017453292f);
-                    var _y = frie4CentVer.y + 20 * Mathf.Sin(jiaodu * 0.017453292f);
+                    var _x = frie4CentVer.x + 20 * Mathf.Cos(jiaodu * Mathf.Deg2Rad);
+                    var _y = frie4CentVer.y + 20 * Mathf.Sin(jiaodu * Mathf.Deg2Rad);
                     this.transform.localPosition = new Vector3(_x, _y);
                     break;
             }
@@ -1072,7 +1072,7 @@ namespace Assets.scripts.mediators
                 _bullet1.GetComponent<BulletView>().go = true;
 
                 var _bullet2 = CreatUI.getInstance().creatObj("bullet/bullet_mylx6", view.transform);
-                _bullet2.transform.position = view.transform.position + new Vector3(CHANGE_SPEED, 0, 0);
+                _bullet2.transform.position = view.transform.position + new Vector3(0.005f, 0, 0);
                 _bullet2.transform.eulerAngles = new Vector3(0, 0, 270);
                 _bullet2.GetComponent<BulletView>().childType = 7;
                 _bullet2.GetComponent<BulletView>().go = true;
@@ -1104,13 +1104,13 @@ namespace Assets.scripts.mediators
             else if (view.pos == 1 || view.pos == 3)
             {
                 var _bullet2 = CreatUI.getInstance().creatObj("bullet/bullet_mylx6", view.transform);
-                _bullet2.transform.position = view.transform.position + new Vector3(CHANGE_SPEED, 0.01f, 0);
+                _bullet2.transform.position = view.transform.position + new Vector3(0.005f, 0.01f, 0);
                 _bullet2.transform.eulerAngles = new Vector3(0, 0, 270);
                 _bullet2.GetComponent<BulletView>().childType = 7;
                 _bullet2.GetComponent<BulletView>().go = true;
 
                 var _bullet3 = CreatUI.getInstance().creatObj("bullet/bullet_mylx6", view.transform);
-                _bullet3.transform.position = view.transform.position + new Vector3(CHANGE_SPEED, -0.01f, 0);
+                _bullet3.transform.position = view.transform.position + new Vector3(0.005f, -0.01f, 0);
                 _bullet3.transform.eulerAngles = new Vector3(0, 0, 270);
                 _bullet3.GetComponent<BulletView>().childType = 7;
                 _bullet3.GetComponent<BulletView>().go = true;
