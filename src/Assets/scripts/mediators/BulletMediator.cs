@@ -133,7 +133,7 @@ namespace Assets.scripts.mediators
                 #region 跟踪导弹 && 激光
                 if (view.type == 4)//敌人跟踪
                 {
-                    // Enemy homing bullets spin their child object 5 degrees per update; the
+                    // Enemy bullets spin their child object 5 degrees per update; the
                     // bullet itself keeps its heading.
                     view.obj.transform.Rotate(new Vector3(0, 0, 5));
                 }
@@ -347,7 +347,7 @@ namespace Assets.scripts.mediators
             if (view.type == 4 && coll.gameObject.GetComponent<ObjectView>().type == 1)
             {
                 // While iGamePorxy.type is 3 or 4, enemy bullets are not removed by hitting
-                // enemies of type 1.
+                // the player's plane (type 1).
                 if (coll.gameObject.GetComponent<ObjectView>().isDeath == false && iGamePorxy.type != 3 && iGamePorxy.type != 4)
                 {
                     GameObject.Destroy(view.gameObject);

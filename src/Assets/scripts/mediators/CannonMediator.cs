@@ -548,7 +548,7 @@ namespace Assets.scripts.mediators {
         }
 
         /// <summary>
-        /// Single slow shot whose heading is index * 30 degrees. For example, index 3 gives 90. The
+        /// Single fast shot whose heading is index * 30 degrees. For example, index 3 gives 90. The
         /// heading wraps every 12 shots.
         /// </summary>
         void fire6(int index) {
@@ -836,7 +836,7 @@ namespace Assets.scripts.mediators {
         }
 
         /// <summary>
-        /// The same two-cluster spread, spread 0.4 apart and set 0.4 lower.
+        /// The same two-cluster spread, set 0.4 out and 0.4 lower.
         /// </summary>
         void fire22(GameObject obj = null) {
             GameObject item = CreatUI.getInstance().creatObj("bullet/bullet_enemy" + view.bulletId, iGamePorxy.myPanel.transform);

@@ -431,7 +431,7 @@ namespace Assets.scripts.mediators
                     }
                     playEffMusic("sounds/py/kqhd", true, true);
                     dispatcher.Dispatch(GlobalEvent.SHOW_PIC1);
-                    // With isHasBomb, a second picture and sound come 0.5 s before hdTime ends,
+                    // With isHasBomb, a second sound comes 0.5 s before hdTime ends,
                     // and showPic1 restores the picture 1.5 s later. The overlay therefore lasts
                     // hdTime + 1 s in total. Without it, the overlay is restored exactly at
                     // hdTime.
@@ -473,8 +473,8 @@ namespace Assets.scripts.mediators
          **/
         private void xuliHandler()
         {
-            // isXuli is a charge counter. When it reaches exactly 40, the plane becomes charged
-            // (type 1) and XULI_OK is sent once. Further frames keep counting but do not send it
+            // While isXuli is set, xuli counts charge frames. When it reaches exactly 40, the plane
+            // becomes charged (type 1) and XULI_OK is sent once. Further frames keep counting but do not send it
             // again.
             if (isXuli)
             {

@@ -60,7 +60,7 @@ namespace Assets.scripts.mediators
                     view.completeArr[i].GetComponent<UILabel>().alpha = 1;
                     view.timeArr[i].GetComponent<UILabel>().text = iGamePorxy.saveVOs[i].time;
                     view.moneyArr[i].GetComponent<UILabel>().text = iGamePorxy.saveVOs[i].money + "";
-                    // Progress is mapId * 4 percent, so map 25 reads 100%.
+                    // Progress is mapId * 4 percent, so the last level, mapId 24, reads 96%.
                     view.completeArr[i].GetComponent<UILabel>().text = iGamePorxy.saveVOs[i].mapId * 4 + "%";
                     view.moneySpriteArr[i].GetComponent<UISprite>().alpha = 1;
                 }

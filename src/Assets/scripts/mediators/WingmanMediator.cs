@@ -48,7 +48,7 @@ namespace Assets.scripts.mediators
             showLight();
         }
         /// <summary>
-        /// Sets the glow sprite to full opacity, then hands it to danchu with a 0.1 duration.
+        /// Sets the glow sprite to full opacity, then hands it to danchu to fade by 0.1 a frame.
         /// </summary>
         private void showLight()
         {
@@ -420,7 +420,7 @@ namespace Assets.scripts.mediators
                         view.isDeath = true;
                         // The slot is freed now, so a plane that comes back gets its wingmen.
                         iGamePorxy.wingArr[view.pos] = null;
-                        // Slides the wingman down to y -1000 at speed 60, then destroys it through
+                        // Slides the wingman down to y -1000 over 60 frames, then destroys it through
                         // deleteThisHandler.
                         moveTo(view.gameObject, view.transform.localPosition.x, -1000f, 60,deleteThisHandler);
                         break;
