@@ -132,12 +132,12 @@ namespace UnityPlayer
             List<string> parts = new List<string>();
             foreach (View view in go.GetComponents<View>()) parts.Add("view " + view.GetType().Name);
             UIPanel panel = go.GetComponent<UIPanel>();
-            if (panel != null) parts.Add("panel alpha " + F(panel.alpha));
+            if (panel != null) parts.Add("panel alpha " + FormatNumber(panel.alpha));
             UIWidget widget = go.GetComponent<UIWidget>();
             if (widget is UISprite sprite) parts.Add("sprite \"" + sprite.spriteName + "\"");
             if (widget is UILabel label) parts.Add("label \"" + label.text + "\"");
             if (widget is UITexture) parts.Add("texture");
-            if (widget != null) parts.Add("colour " + widget.color + " alpha " + F(widget.alpha));
+            if (widget != null) parts.Add("colour " + widget.color + " alpha " + FormatNumber(widget.alpha));
             AudioSource audio = go.GetComponent<AudioSource>();
             if (audio != null) parts.Add("clip \"" + (audio.clip == null ? "" : audio.clip.name) + "\"");
             if (parts.Count > 0) text.AppendLine(path + " " + go.transform.localPosition + " " + string.Join(", ", parts));
@@ -148,7 +148,7 @@ namespace UnityPlayer
             }
         }
 
-        private static string F(float f)
+        private static string FormatNumber(float f)
         {
             return (Math.Abs(f) < 0.005f ? 0 : f).ToString("0.##", CultureInfo.InvariantCulture);
         }

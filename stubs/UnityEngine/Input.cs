@@ -74,11 +74,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return held.Contains(key);
-        }
-
         public static bool GetKeyDown(KeyCode key)
         {
             return held.Contains(key) && !previous.Contains(key);

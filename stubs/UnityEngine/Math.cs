@@ -20,11 +20,6 @@ namespace UnityEngine
             return new Vector3(v.x, v.y, 0);
         }
 
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y);
@@ -75,19 +70,9 @@ namespace UnityEngine
             return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         }
 
-        public static Vector3 operator -(Vector3 a)
-        {
-            return new Vector3(-a.x, -a.y, -a.z);
-        }
-
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return a * d;
         }
 
         public static Vector3 operator /(Vector3 a, float d)
@@ -121,11 +106,6 @@ namespace UnityEngine
         public static Quaternion Euler(Vector3 euler)
         {
             return FromMatrix(Mat3.Euler(euler));
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return ToMatrix().ToEuler(); }
         }
 
         internal static Quaternion FromMatrix(Mat3 m)
@@ -223,16 +203,11 @@ namespace UnityEngine
         private static System.Random generator = new System.Random();
 
         /// <summary>
-        /// The int form leaves out max; the float form may return it.
+        /// Leaves out max, as Unity's int form does.
         /// </summary>
         public static int Range(int min, int max)
         {
             return max <= min ? min : generator.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
         }
     }
 }

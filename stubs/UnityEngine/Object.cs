@@ -32,11 +32,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !ReferenceEquals(o, null) && !o.destroyed;
-        }
-
         public override bool Equals(object other)
         {
             return other is Object o ? this == o : other == null && destroyed;
@@ -89,13 +84,10 @@ namespace UnityEngine
         internal bool active = true;
         internal bool dontDestroyOnLoad;
         /// <summary>
-        /// A prefab loaded by Resources.Load: not in the scene, never woken.
+        /// A prefab loaded by Resources.Load, or a copy while Instantiate builds it: not in the
+        /// scene, never woken.
         /// </summary>
         internal bool isAsset;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -239,15 +231,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return go.GetComponents<T>();
-        }
     }
 
     public class Behaviour : Component

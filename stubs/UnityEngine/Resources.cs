@@ -51,7 +51,7 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets()
         {
             loaded.Clear();
-            return new AsyncOperation { isDone = true };
+            return new AsyncOperation();
         }
 
         private static GameObject Build(XmlElement e, Transform parent, List<KeyValuePair<Component, XmlElement>> settings)

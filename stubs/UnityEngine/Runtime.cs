@@ -222,7 +222,6 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        public bool isDone { get; internal set; }
     }
 
     /// <summary>
@@ -252,7 +251,6 @@ namespace UnityEngine
         /// Exceptions thrown by the game's messages; Unity logs them and goes on, and so does this.
         /// </summary>
         public static readonly List<Exception> errors = new List<Exception>();
-        public static int frameCount;
         public static string activeScene;
 
         public static void RegisterScene(string name, Action build)
@@ -288,16 +286,16 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, all);
         }
 
-        private static MethodInfo Find(Type type, string name, int parameters)
+        private static MethodInfo FindMethod(Type type, string name, int parameterCount)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
+            string key = type.FullName + "." + name + "/" + parameterCount;
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (m.Name == name && m.GetParameters().Length == parameters)
+                    if (m.Name == name && m.GetParameters().Length == parameterCount)
                     {
                         found = m;
                         break;
@@ -313,7 +311,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Send(MonoBehaviour target, string name, params object[] args)
         {
-            MethodInfo m = Find(target.GetType(), name, args.Length);
+            MethodInfo m = FindMethod(target.GetType(), name, args.Length);
             if (m == null) return;
             try
             {
@@ -411,10 +409,10 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     object value = f.GetValue(o);
-                    if (value is Object ref1)
+                    if (value is Object reference)
                     {
                         Object mapped;
-                        if (map.TryGetValue(ref1, out mapped)) f.SetValue(o, mapped);
+                        if (map.TryGetValue(reference, out mapped)) f.SetValue(o, mapped);
                     }
                     else if (value is Array array && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
                     {
@@ -532,7 +530,6 @@ namespace UnityEngine
             colliderIds.Clear();
             errors.Clear();
             sceneToLoad = null;
-            frameCount = 0;
             Input.Clear();
             Resources.UnloadUnusedAssets();
             PlayerPrefs.Reload();
@@ -547,7 +544,6 @@ namespace UnityEngine
         /// </summary>
         public static void Step()
         {
-            frameCount++;
             Input.NewFrame();
             bool started = true;
             while (started)

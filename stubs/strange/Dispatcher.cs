@@ -81,7 +81,8 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
         }
 
         /// <summary>
-        /// Listeners added or removed while the event is sent take effect from the next event.
+        /// A listener added while the event is sent is called from the next event on; one removed
+        /// while it is sent is not called for it any more.
         /// </summary>
         public void Dispatch(object eventType, object data)
         {

@@ -30,7 +30,6 @@ namespace strange.extensions.injector.impl
 
     public class InjectionBinding : IInjectionBinding
     {
-        private readonly InjectionBinder binder;
         public readonly Type key;
         public object name;
         public Type concrete;
@@ -38,9 +37,8 @@ namespace strange.extensions.injector.impl
         public bool isSingleton;
         public bool hasValue;
 
-        public InjectionBinding(InjectionBinder binder, Type key)
+        public InjectionBinding(Type key)
         {
-            this.binder = binder;
             this.key = key;
             concrete = key;
         }
@@ -82,7 +80,7 @@ namespace strange.extensions.injector.impl
 
         public IInjectionBinding Bind(Type key)
         {
-            InjectionBinding binding = new InjectionBinding(this, key);
+            InjectionBinding binding = new InjectionBinding(key);
             bindings.Add(binding);
             return binding;
         }
