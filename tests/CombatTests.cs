@@ -1,6 +1,5 @@
 using System;
-using Assets.scripts.mediators;
-using Assets.scripts.model;
+using System.Collections.Generic;
 using Assets.scripts.views;
 using UnityEngine;
 using Xunit;
@@ -56,12 +55,12 @@ namespace Tests
                 game.Run("frames 1");
                 EnemyView enemy = Game.Named("enemy1_3(Clone)").GetComponent<EnemyView>();
                 Assert.Contains(enemy.gameObject, Game.MapPorxy.enemyList);
-                System.Collections.Generic.List<ItemView> coins = new System.Collections.Generic.List<ItemView>();
-                Action count = () =>
+                List<ItemView> coins = new List<ItemView>();
+                Action noteCoins = () =>
                 {
                     foreach (ItemView coin in Game.All<ItemView>()) if (!coins.Contains(coin)) coins.Add(coin);
                 };
-                ShootDown(game, enemy.gameObject, count);
+                ShootDown(game, enemy.gameObject, noteCoins);
                 Assert.True(Game.All<BlastView>().Exists(b => b.name == "blast1(Clone)" && b.go));
                 Assert.NotEmpty(Game.All<ItemView>());
                 Assert.True(Game.GamePorxy.exp >= 10);
@@ -71,7 +70,7 @@ namespace Tests
                 // Every coin flies to the plane and adds 10 to the money the kills gave.
                 for (int i = 0; i < 90; i++)
                 {
-                    count();
+                    noteCoins();
                     game.Run("frames 1");
                 }
                 Assert.Empty(Game.All<ItemView>());
@@ -96,7 +95,7 @@ namespace Tests
                 // Heading 350 with the target kept at 10 degrees: 20 degrees to turn through 0.
                 bullet.transform.eulerAngles = new Vector3(0, 0, 350);
                 Vector3 ahead = new Vector3(-Mathf.Sin(10 * Mathf.PI / 180), Mathf.Cos(10 * Mathf.PI / 180), 0);
-                System.Collections.Generic.List<float> headings = new System.Collections.Generic.List<float>();
+                List<float> headings = new List<float>();
                 for (int i = 0; i < 30; i++)
                 {
                     target.transform.position = bullet.transform.position + ahead;
@@ -122,15 +121,15 @@ namespace Tests
                 Assert.Equal(2, Game.GamePorxy.hp);
 
                 // Hit every plane as soon as it can be hit, until no life is left.
-                System.Collections.Generic.List<MyView> planes = new System.Collections.Generic.List<MyView>();
-                System.Collections.Generic.List<int> lives = new System.Collections.Generic.List<int>();
-                System.Collections.Generic.List<int> hearts = new System.Collections.Generic.List<int>();
-                System.Collections.Generic.List<int> wingmen = new System.Collections.Generic.List<int>();
-                System.Collections.Generic.List<int> hits = new System.Collections.Generic.List<int>();
+                List<MyView> planes = new List<MyView>();
+                List<int> lives = new List<int>();
+                List<int> hearts = new List<int>();
+                List<int> wingmen = new List<int>();
+                List<int> hits = new List<int>();
                 float fade = 0;
                 for (int i = 0; i < 60 * 20 && view != null; i++)
                 {
-                    System.Collections.Generic.List<MyView> my = Game.All<MyView>();
+                    List<MyView> my = Game.All<MyView>();
                     if (my.Count == 1 && !planes.Contains(my[0]))
                     {
                         planes.Add(my[0]);

@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Assets.scripts.model;
+using Assets.scripts.unitl;
 using Assets.scripts.views;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -35,7 +39,7 @@ namespace Tests
                 Assert.False(Cursor.visible);
                 Assert.False(GamePorxy.isDLC1 || GamePorxy.isDLC2 || GamePorxy.isDLC3 || GamePorxy.isDLC4);
                 StartUIView view = Game.One<StartUIView>();
-                Assert.Equal(new[] { "Start", "Options", "Language", "Exit game" }, System.Array.ConvertAll(view.labelArr, Game.Label));
+                Assert.Equal(new[] { "Start", "Options", "Language", "Exit game" }, Array.ConvertAll(view.labelArr, Game.Label));
                 Assert.Equal("start", Game.One<BackMusic>().GetComponent<AudioSource>().clip.name);
             }
         }
@@ -90,9 +94,9 @@ namespace Tests
                 game.Run("seconds 0.2");
                 StartUIView view = Game.One<StartUIView>();
                 Move(game, "Vertical", 1);
-                Assert.Equal(new[] { "start3", "start2", "start2", "start2" }, System.Array.ConvertAll(view.chooseArr, Sprite));
+                Assert.Equal(new[] { "start3", "start2", "start2", "start2" }, Array.ConvertAll(view.chooseArr, Sprite));
                 for (int i = 0; i < 4; i++) Move(game, "Vertical", -1);
-                Assert.Equal(new[] { "start2", "start2", "start2", "start3" }, System.Array.ConvertAll(view.chooseArr, Sprite));
+                Assert.Equal(new[] { "start2", "start2", "start2", "start3" }, Array.ConvertAll(view.chooseArr, Sprite));
                 Assert.Equal(view.chooseArr[3].transform.localPosition.y, view.zz.transform.localPosition.y);
 
                 game.Run("tap Return");
@@ -143,7 +147,7 @@ namespace Tests
                 Move(game, "Vertical", -1);
                 game.Run("tap Return", "frames 1");
                 LanguageUIView view = Game.One<LanguageUIView>();
-                Assert.Equal(new[] { "English", "中文" }, System.Array.ConvertAll(view.labelArr, Game.Label));
+                Assert.Equal(new[] { "English", "中文" }, Array.ConvertAll(view.labelArr, Game.Label));
                 Assert.Equal(view.labelArr[0].transform.localPosition.y, view.zz.transform.localPosition.y);
                 Move(game, "Horizontal", 1);
                 Move(game, "Vertical", -1);
@@ -246,7 +250,7 @@ namespace Tests
                 Assert.True(sound == null);
 
                 UISprite flame = Game.One<LDY>().GetComponent<UISprite>();
-                System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+                List<string> names = new List<string>();
                 for (int i = 0; i < 5; i++)
                 {
                     game.Run("frames 8");
@@ -260,11 +264,11 @@ namespace Tests
         [Fact]
         public void ARandomSequenceDrawsDifferentNumbersBelowTheTotal()
         {
-            int[] some = Assets.scripts.unitl.MathUnitl.getRandomSequence(10, 4);
-            Assert.Equal(4, System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(some)));
+            int[] some = MathUnitl.getRandomSequence(10, 4);
+            Assert.Equal(4, some.Distinct().Count());
             Assert.All(some, n => Assert.InRange(n, 0, 9));
-            int[] all = Assets.scripts.unitl.MathUnitl.getRandomSequence(6, 6);
-            System.Array.Sort(all);
+            int[] all = MathUnitl.getRandomSequence(6, 6);
+            Array.Sort(all);
             Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, all);
         }
     }
